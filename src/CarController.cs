@@ -70,8 +70,8 @@ public class CarController : MonoBehaviour {
 	void Update () {
 		// Linecast returns true when something lies between the car and the side target. A true
 		// value makes LeftMove or RightMove return early.
-		leftSideFree= Physics.Linecast(transform.position,leftTarget.transform.position,LayerMask.NameToLayer("Obstacle"));
-		rightSideFree= Physics.Linecast(transform.position,rightTarget.transform.position,LayerMask.NameToLayer("Obstacle"));
+		leftSideFree= Physics.Linecast(transform.position,leftTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
+		rightSideFree= Physics.Linecast(transform.position,rightTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
 		
 		
 		// After a landing, the camera is pushed out past 25 at 50 units/s for the 0.5 s until

@@ -24,6 +24,7 @@ public class Loading : MonoBehaviour {
         // The scene shows for at least 3 s. The car and skid-mark sizes are read after 0.1 s.
         Invoke("After",3);
         Invoke("After1",0.1f);
+        StartCoroutine("SetText","Loading");
 	}
     void After(){
         loadGame = true;

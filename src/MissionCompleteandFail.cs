@@ -47,10 +47,10 @@ public class MissionCompleteandFail : MonoBehaviour {
 	{
 		float dist;
 		float dist1;
-		// Star thresholds grow with the level: level 2 needs 3000 for the second star and 6000 for
-		// the third.
+		// Star thresholds grow with the level, as MissionInfoPage shows them: level 2 needs 3000 for
+		// the second star and 5000 for the third.
 		dist = ((StaticVariables.selectedLevelNumber+1) * 1000);
-		dist1 = dist * 2 ;
+		dist1 = dist + 2000 ;
 		if (GameManager._manager != null) 
 		{
 			if(missionComplete)

@@ -52,8 +52,8 @@ namespace UnityEngine
 		static bool held, wasHeld;
 		static KeyCode key, keyThisFrame;
 
-		/// <summary>The host's pointer for the coming frames: where it is and whether it is pressed.</summary>
-		public static void SetMouse(Vector3 position, bool pressed) { mouse = position; held = pressed; }
+		/// <summary>The host's pointer for the coming frames: where it is and whether it is pressed. A new press moves nothing on its first frame, as a touch begins with no delta.</summary>
+		public static void SetMouse(Vector3 position, bool pressed) { if (pressed && !held) lastMouse = position; mouse = position; held = pressed; }
 		/// <summary>Presses a key for the coming frame.</summary>
 		public static void PressKey(KeyCode code) { key = code; }
 		internal static void Reset() { mouse = lastMouse = Vector3.zero; held = wasHeld = false; key = keyThisFrame = KeyCode.None; }

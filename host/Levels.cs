@@ -177,6 +177,7 @@ public static class Levels
 
 	static void Garage()
 	{
+		Obj("UnlockSetter", null, 0, 0, 0).AddComponent<UnlockSetter>();
 		Transform stand = Obj("CarStand", null, 0, 0, 0).transform;
 		GameObject cam = MainCamera(0, 2, -5, false).gameObject;
 		GarageTuto tuto = cam.AddComponent<GarageTuto>();
@@ -229,7 +230,7 @@ public static class Levels
 		g.goldDetailMain = Tex("BuyGold", sel, 0.88f, 0.35f);
 		g.carImagesDown = new GameObject[5];
 		for (int i = 0; i < 5; i++)
-			g.carImagesDown[i] = Tex("CAR" + (i + 1), sel, 0.2f + 0.3f * i, 0.1f, 160, 80).gameObject;
+			g.carImagesDown[i] = Tex("CAR" + (i + 1), sel, 0.5f + 0.3f * i, 0.1f, 160, 80).gameObject;
 
 		g.missionSelctionPage = Obj("MissionSelectionPage", null, 0, 0, 0).AddComponent<ButtonAnims>();
 		Transform ms = g.missionSelctionPage.transform;
@@ -337,6 +338,7 @@ public static class Levels
 		Traffic("BackGroundCar1", 7, 320);
 		Traffic("BackGroundCar2", -7, 360);
 		Traffic("BackGroundCar3", 0, 420);
+		Traffic("BackGroundCar4", 0, 530);
 		Obj("Bus", null, 7, 0, 480).AddComponent<Bus>()._speed = 15;
 		Body("Board", null, 0, 2, 520, new Vector3(10, 4, 1)).AddComponent<BoardBlast>();
 		Body("Rotater", null, 0, 0, 560, new Vector3(40, 10, 4)).AddComponent<Rotater>();

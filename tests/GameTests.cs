@@ -1,0 +1,376 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+	static GameManager Gm { get { return GameManager._manager; } }
+	static Transform Car { get { return GameObject.Find("Car").transform; } }
+	static float Z { get { return Car.position.z; } }
+	static float Lane { get { return (float)Math.Round(Car.position.x); } }
+	static string Text(string name) { return Play.Find<GUIText>(name).text; }
+
+	// From the Menu with the save the garage leaves: the theme and level chosen, car 1 in use.
+	static void Game(int theme, int level, string tuto = "true")
+	{
+		Play.Start("wait 3");
+		StaticVariables.selectedThemeNumber = theme;
+		StaticVariables.selectedLevelNumber = level;
+		StaticVariables.tutoShown = tuto;
+		StaticVariables.unlockedStarsTheme1 = new int[5];
+		StaticVariables.unlockedStarsTheme2 = new int[5];
+		StaticVariables.unlockedStarsTheme3 = new int[5];
+		PlayerPrefs.SetInt("CurrentlyUsingCar", 1);
+		Load();
+	}
+	static void Load()
+	{
+		Loading.levelname = "GameScene1";
+		Application.LoadLevel("Loading");
+		Play.Run("wait 3.2");
+	}
+	static string Until(Func<bool> done)
+	{
+		string printed = "";
+		for (int i = 0; i < 1200 && !done(); i++)
+			printed += Play.Run("wait 0.034");
+		return printed;
+	}
+	static float Swipe(string way) { Play.Run("swipe " + way, "wait 0.6"); return Lane; }
+
+	[Fact]
+	public void DrivingRunsForwardChangesLaneJumpsAndIsFollowed()
+	{
+		Game(2, 1);
+		float z = Z;
+		Assert.Equal(-7, Swipe("left"));
+		Transform car = Car, cam = Camera.main.transform;
+		Assert.True(Z > z + 25);
+		Assert.Equal(car.position.x, GameObject.Find("Shadow").transform.position.x, 1);
+		Assert.Equal(car.position.x, cam.position.x, 0);
+		Assert.InRange(car.position.z - cam.position.z, 24, 26);
+		float peak = 0;
+		Until(() => { peak = Math.Max(peak, car.position.y); return Z > 300; });
+		Assert.Equal(10, peak, 0);
+	}
+
+	[Fact]
+	public void LanesStopAtTheEdgesAndAnObstacleBesideBlocksTheMove()
+	{
+		Game(2, 1);
+		Assert.Equal(7, Swipe("right"));
+		Assert.Equal(7, Swipe("right"));
+		Assert.Equal(0, Swipe("left"));
+		Assert.Equal(-7, Swipe("left"));
+		Assert.Equal(-7, Swipe("left"));
+		Assert.Equal(0, Swipe("right"));
+		// The swipe ends with the Obstacle (lane -7, z 615-625) beside the car.
+		Until(() => Z + Gm._carSpeed * 0.2f > 619);
+		Assert.Equal(0, Swipe("left"));
+		Assert.Equal(-7, Swipe("left"));
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void AnUpSwipeRaisesTheJumpTo15AndASideSwipeInTheAirRolls()
+	{
+		Game(2, 1);
+		Until(() => Z > 185);
+		Play.Run("swipe up");
+		Until(() => CarController._carControl._state == CarController.CarState.flying);
+		Play.Run("swipe right");
+		Transform car = Car;
+		Assert.True(CarController._carControl.rotateRight);
+		Assert.InRange(car.localEulerAngles.z, 180, 350);
+		float peak = 0;
+		Until(() => { peak = Math.Max(peak, car.position.y); return Z > 450; });
+		Assert.Equal(15, peak, 0);
+		Assert.False(CarController._carControl.rotateRight);
+	}
+
+	[Fact]
+	public void ACoinScoresAndBoostsUntilTheBoostDrainsInFiveSeconds()
+	{
+		Game(2, 1);
+		Until(() => Gm.currentScore > 0);
+		Assert.Equal(200, Gm.currentScore);
+		Assert.Equal(200, Gm.boostScore);
+		Assert.InRange(Gm._carSpeed, 139, 140);
+		Assert.Equal(CarController.CarState.boost, CarController._carControl._state);
+		Assert.Null(GameObject.Find("Coin"));
+		Assert.NotNull(GameObject.Find("LeftParticle"));
+		Assert.Equal(37, GameObject.Find("Trail").transform.position.z - Z, 0);
+		Play.Run("wait 4.8");
+		Assert.True(CarController._carControl.boostValue > 0);
+		Assert.True(Gm._tailRenderParent.activeSelf);
+		Play.Run("wait 0.4");
+		Assert.Equal(0, CarController._carControl.boostValue);
+		Assert.False(Gm._tailRenderParent.activeSelf);
+		Assert.Null(GameObject.Find("LeftParticle"));
+		Assert.False(Gm._cameraFollow.goFar);
+	}
+
+	[Fact]
+	public void TrafficHitsReactAndEachScores200InDestruction()
+	{
+		Game(3, 1);
+		Transform b1 = GameObject.Find("BackGroundCar1").transform;
+		Until(() => Z > 400 && b1.position.z - Z < 43);
+		Play.Run("swipe right", "swipe left");
+		Assert.Equal(1, Gm.hitCars);
+		Assert.Equal(800, Gm.currentScore);
+		Play.Run("wait 0.3");
+		Assert.True(b1.position.y > 1 && b1.position.x > 8);
+		Until(() => Gm.hitBackofCars > 0);
+		Assert.Equal(600 + 200 * (Gm.hitCars + Gm.hitBackofCars), Gm.currentScore);
+		Assert.Equal(100, Gm._carSpeed, 0);
+		Play.Run("wait 0.5");
+		Assert.NotNull(GameObject.Find("Board").rigidbody);
+		Assert.Equal("Rotater", GameObject.Find("Player").transform.parent.parent.name);
+		Assert.Equal((Gm.hitCars + Gm.hitBackofCars) + " / 2", Text("Objective"));
+		Until(() => Gm._carSpeed == 0);
+		Assert.Equal(1, PlayerPrefs.GetInt("Theme3UnlockedLevels"));
+		Play.Run("wait 3");
+		Assert.Null(GameObject.Find("Board"));
+	}
+
+	[Fact]
+	public void GetawayFailsOnTheThirdRearHitNotBefore()
+	{
+		Game(2, 1);
+		Transform b1 = GameObject.Find("BackGroundCar1").transform;
+		Until(() => Z > 330);
+		Play.Run("swipe right");
+		Until(() => Gm.hitBackofCars == 1);
+		float turned = b1.eulerAngles.y, z = b1.position.z;
+		Play.Run("swipe left");
+		Until(() => Gm.hitBackofCars == 2);
+		Assert.True(b1.eulerAngles.y > turned && b1.position.z > z);
+		Assert.False(Gm._uimanager.missionFail.activeSelf);
+		Assert.Equal(600, Gm.currentScore);
+		Until(() => Gm.hitBackofCars == 3);
+		Assert.True(Gm._uimanager.missionFail.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void AnObstacleAheadCrashesTheCar()
+	{
+		Game(2, 1);
+		string printed = Play.Run("swipe left") + Until(() => Time.timeScale < 1);
+		Assert.Contains("crash with less time", printed);
+		Assert.Contains("AudioSource plays Crash", printed);
+		Assert.Equal(0.2f, Time.timeScale);
+		Assert.Equal(0, Gm._carSpeed);
+		Assert.True(Gm.introCam[3].activeSelf);
+		Assert.True(Gm._uimanager.missionFail.activeSelf);
+		Assert.Equal(Car, GameObject.Find("Blast(Clone)").transform.parent);
+	}
+
+	[Fact]
+	public void PoliceFollowAtThePlayersSpeedAndStopAtTheEnd()
+	{
+		Game(2, 1);
+		Transform police = GameObject.Find("PoliceCar1").transform;
+		Assert.Equal(2, Gm._policeCars.Count);
+		float gap = Z - police.position.z;
+		Play.Run("wait 1");
+		Assert.Equal(gap, Z - police.position.z, 1);
+		Assert.Equal("", Text("Objective"));
+		string printed = Until(() => Gm._carSpeed == 0) + Play.Run("wait 2");
+		Assert.Contains("CAlling Stop", printed);
+		Assert.True(Gm._policeCars.TrueForAll(p => p.stopCar));
+		float z = police.position.z;
+		Play.Run("wait 1");
+		Assert.Equal(z, police.position.z);
+		Assert.True(z < Z);
+	}
+
+	[Fact]
+	public void HudShowsObjectiveScoreAndSpeed()
+	{
+		Game(1, 2);
+		Assert.False(Gm._uimanager.playAreaElements.activeSelf);
+		Until(() => Z > 25);
+		Assert.True(Gm._uimanager.playAreaElements.activeSelf);
+		Assert.Equal("0 / 2", Text("Objective"));
+		Assert.Equal("0", Text("Score"));
+		Assert.Equal("40", Text("Speed"));
+		Until(() => Z > 260);
+		Assert.Equal("1 / 2", Text("Objective"));
+		Assert.Equal("600", Text("Score"));
+		Assert.Equal(((int)Gm._carSpeed).ToString(), Text("Speed"));
+		Assert.StartsWith("13", Text("Speed"));
+	}
+
+	[Fact]
+	public void MissionEndRewardsCountsSavesAndShowsTheAd()
+	{
+		Game(2, 1);
+		Until(() => Gm._carSpeed == 0);
+		MissionCompleteandFail page = Gm._uimanager._missionCompPage;
+		Assert.Equal("1000", page.missionRewards.text);
+		Assert.Equal("200", page.speedBonus.text);
+		Assert.Equal("400", page.jumpBonus.text);
+		string printed = Play.Run("wait 0.3");
+		Assert.InRange(int.Parse(page.total.text), 50, 1550);
+		printed += Play.Run("wait 2");
+		Assert.Equal("1600", page.total.text);
+		Assert.Equal("1600", page.totalShadow.text);
+		Assert.False(page.stars[1].enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("Theme2UnlockedLevels"));
+		Assert.Equal("true", PlayerPrefs.GetString("TutorialShown"));
+		Assert.Equal(1600, PlayerPrefs.GetInt("TotalMoney"));
+		Assert.Equal(1, PlayerPrefs.GetInt("GetAwayLevelStars"));
+		Assert.Equal("1_0_0_0_0_", PlayerPrefs.GetString("UnlockedTheme2Stars"));
+		Assert.Contains("would show the LEVEL_FAIL ad", printed);
+		Assert.Equal(0.15f, GameObject.Find("next").transform.position.y, 2);
+		Assert.False(Gm._uimanager.missionFail.activeSelf);
+		// The garage reads the new save back.
+		Play.Run("tap next", "wait 4");
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.Equal(1, StaticVariables.unlockedStarsTheme2[0]);
+	}
+
+	[Fact]
+	public void GameCompletedNeedsJumpsInStuntAndHitsInDestruction()
+	{
+		Game(1, 1);
+		Until(() => Gm._carSpeed == 0);
+		Assert.False(Gm._uimanager.missionFail.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Theme1UnlockedLevels"));
+		Assert.Equal("true", PlayerPrefs.GetString("TutorialShown"));
+		foreach (int theme in new int[] { 1, 3 }) {
+			Game(theme, 2);
+			Until(() => Gm._carSpeed == 0);
+			Assert.True(Gm._uimanager.missionFail.activeSelf);
+			Assert.Equal(0, PlayerPrefs.GetInt("Theme" + theme + "UnlockedLevels"));
+			Assert.Equal("false", PlayerPrefs.GetString("TutorialShown"));
+		}
+	}
+
+	[Fact]
+	public void StarsFollowTheLevelThresholdsAndAreNeverCountedTwice()
+	{
+		Game(2, 2);
+		foreach (int total in new int[] { 5000, 4999 }) {
+			// Bonuses a longer run could have collected: the level-2 total is 2000 + bonuses + 400 for the jump.
+			Until(() => Z > 700);
+			Gm.boostScore = total - 2400;
+			Until(() => Gm._carSpeed == 0);
+			GUITexture[] stars = Gm._uimanager._missionCompPage.stars;
+			Assert.True(stars[1].enabled);
+			Assert.Equal(total == 5000, stars[2].enabled);
+			Assert.Equal(3, StaticVariables.unlockedStarsTheme2[1]);
+			Assert.Equal(3, StaticVariables.getAwayStars);
+			Assert.Equal(6, PlayerPrefs.GetInt("TotalGold"));
+			Assert.Equal("0_3_0_0_0_", PlayerPrefs.GetString("UnlockedTheme2Stars"));
+			Load();
+		}
+	}
+
+	[Fact]
+	public void EscapePausesAndResumeRestoresTime()
+	{
+		Game(2, 1);
+		Play.Run("key escape");
+		float z = Z;
+		Assert.True(Gm._uimanager.missionPause.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Play.Run("wait 1");
+		Assert.Equal(z, Z);
+		Play.Run("tap resume");
+		Assert.False(Gm._uimanager.missionPause.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Play.Run("key escape", "key escape", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Z > z + 15);
+	}
+
+	[Fact]
+	public void TheTutorialSlowsThenStopsTimeUntilTheMatchingSwipe()
+	{
+		Game(2, 1, "false");
+		Until(() => Time.timeScale < 1);
+		Transform hand = GameObject.Find("Hand").transform;
+		Assert.Equal(0.2f, Time.timeScale);
+		Assert.True(hand.guiTexture.enabled);
+		Play.Run("wait 1.2");
+		Assert.Equal(0, Time.timeScale);
+		float x = hand.position.x;
+		Play.Run("wait 0.3");
+		Assert.True(hand.position.x < x);
+		Play.Run("swipe right");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(CarController._carControl.tutoLeftisPlaying);
+		Assert.Equal(-7, Swipe("left"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(hand.guiTexture.enabled);
+		Assert.Equal(0.5f, hand.position.x);
+	}
+
+	[Fact]
+	public void TheStoreSlidesInOverTheFailPageAndBackOut()
+	{
+		Game(1, 2);
+		Until(() => Gm._uimanager.missionFail.activeSelf);
+		Transform store = GameObject.Find("PlayAreaStorePage").transform.GetChild(0);
+		Play.Run("tap GarageOutStorePlayArea", "wait 1");
+		Assert.Equal(0, store.position.y, 2);
+		Assert.Equal(0.08f, GameObject.Find("PlayAreaBack").transform.position.x, 2);
+		Assert.True(SwipeScript.canControl);
+		Play.Run("tap PlayAreaBack", "wait 1");
+		Assert.Equal(-1, store.position.y, 2);
+		Assert.False(SwipeScript.canControl);
+	}
+
+	[Fact]
+	public void EffectScriptsMoveTurnTintAndCopy()
+	{
+		Play.Start("wait 3");
+		Texture glow = Play.Find<GUITexture>("MenuPlay").texture;
+		Transform target = new GameObject("Target").transform;
+		target.eulerAngles = new Vector3(0, 90, 0);
+		Temp follow = new GameObject("Follow").AddComponent<Temp>();
+		follow.target = target;
+		follow.smooth = 0.01f;
+		Transform ahead = new GameObject("Ahead").AddComponent<Temp1>().transform, aside = new GameObject("Aside").AddComponent<Temp1>().transform;
+		aside.position = new Vector3(2, 0, 0);
+		Transform spin = new GameObject("Spin").AddComponent<rotate>().transform;
+		GameObject ground = new GameObject("Ground");
+		ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+		GameObject walker = new GameObject("Walker");
+		walker.transform.position = new Vector3(0, 1.5f, 0);
+		walker.AddComponent<CharacterController>();
+		walker.AddComponent<CharacterMovement>();
+		CharacterMovement.horizontal = 1;
+		CharacterMovement.jump = true;
+		Play.Run("wait 0.5");
+		Assert.Equal(Mathf.PingPong(Time.time / 3, 1), Camera.main.backgroundColor.r, 1);
+		Assert.Equal(0, Camera.main.backgroundColor.b);
+		Assert.Equal(-5, follow.transform.position.x, 1);
+		Assert.Equal(1, follow.transform.forward.x, 2);
+		Assert.Equal(15, ahead.position.z);
+		Assert.Equal(0, aside.position.z);
+		Assert.Equal(315, spin.eulerAngles.z, 1);
+		Assert.False(CharacterMovement.jump);
+		Assert.InRange(walker.transform.position.x, 0.4f, 0.5f);
+		Assert.True(walker.transform.position.y > 1.5f);
+		Play.Run("wait 0.6");
+		Assert.NotEqual(glow, Play.Find<GUITexture>("MenuPlay").texture);
+
+		Game(2, 1);
+		Transform coin = GameObject.Find("Coin").transform, wheel = GameObject.Find("Wheel").transform;
+		float angle = coin.eulerAngles.y;
+		Vector3 spoke = wheel.forward;
+		Play.Run("wait 0.3");
+		Assert.Equal(0, Vector3.Dot(spoke, wheel.forward), 2);
+		Assert.Equal(27, Mathf.DeltaAngle(angle, coin.eulerAngles.y), 1);
+		Assert.InRange(Time.time * 2 - GameObject.Find("Road").renderer.material.mainTextureOffset.y, 0, 0.1f);
+		Play.Run("swipe left");
+		Until(() => Gm._uimanager.missionFail.activeSelf);
+		GUIText shadow = Play.Find<GUIText>("ScoreShadow");
+		Assert.Equal("400", shadow.text);
+		Assert.Equal(Text("Score"), shadow.text);
+	}
+}

@@ -221,7 +221,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -259,7 +258,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.renderer; } }
 		public GUIText guiText { get { return owner.guiText; } }
 		public GUITexture guiTexture { get { return owner.guiTexture; } }
-		public Camera camera { get { return owner.camera; } }
 		public override string ToString() { return owner.name + " (" + GetType().Name + ")"; }
 	}
 

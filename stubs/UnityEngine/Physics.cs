@@ -41,7 +41,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{

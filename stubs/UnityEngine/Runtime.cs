@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get { return reachability; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string loadedLevelName { get { return Engine.LevelName; } }
-		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void LoadLevel(string name)
 		{
@@ -108,7 +107,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 

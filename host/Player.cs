@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -8,9 +9,14 @@ using UnityEngine;
 /// </summary>
 public static class Player
 {
-	public static void Start()
+	public static void Start(string savedPrefs = null)
 	{
 		Engine.Reset();
+		if (savedPrefs != null && File.Exists(savedPrefs))
+			foreach (string line in File.ReadAllLines(savedPrefs)) {
+				string[] pref = line.Split(new char[] { '\t' }, 3);
+				Engine.prefs[pref[1]] = pref[0] == "int" ? (object)int.Parse(pref[2], CultureInfo.InvariantCulture) : pref[2];
+			}
 		Levels.Register();
 		Engine.LoadLevel(0);
 	}
@@ -48,6 +54,15 @@ public static class Player
 			Console.WriteLine("unknown command: " + line);
 			break;
 		}
+	}
+
+	// One line a pref: int or string, the key and the value, apart by tabs.
+	public static void SavePrefs(string file)
+	{
+		StringWriter saved = new StringWriter();
+		foreach (var pref in Engine.prefs)
+			saved.WriteLine((pref.Value is int ? "int" : "string") + "\t" + pref.Key + "\t" + pref.Value);
+		File.WriteAllText(file, saved.ToString());
 	}
 
 	public static void Wait(float seconds)

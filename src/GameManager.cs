@@ -39,6 +39,7 @@ public class GameManager : MonoBehaviour {
 	public UiElementsManager _uimanager;
 	
 	private Vector3 swipeStart;
+	private float timeScaleAtPause =1.0f;
 	
 	void OnEnable() {
 		if (_manager == null) {
@@ -141,7 +142,9 @@ public class GameManager : MonoBehaviour {
 	public void OnGamePause() {
 		bool pause =!_uimanager.missionPause.activeSelf;
 		_uimanager.missionPause.SetActive(pause);
-		Time.timeScale =pause ? 0.0f : 1.0f;
+		if (pause)
+			timeScaleAtPause =Time.timeScale;
+		Time.timeScale =pause ? 0.0f : timeScaleAtPause;
 	}
 	
 	void StopCars() {

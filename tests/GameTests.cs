@@ -270,9 +270,9 @@ public class GameTests
 	}
 
 	[Fact]
-	public void EscapePausesAndResumeRestoresTime()
+	public void EscapePausesAndResumeRestoresTheTimeScaleItFound()
 	{
-		Game(2, 1);
+		Game(2, 1, "false");
 		Play.Run("key escape");
 		float z = Z;
 		Assert.True(Gm._uimanager.missionPause.activeSelf);
@@ -282,9 +282,13 @@ public class GameTests
 		Play.Run("tap resume");
 		Assert.False(Gm._uimanager.missionPause.activeSelf);
 		Assert.Equal(1, Time.timeScale);
-		Play.Run("key escape", "key escape", "wait 0.5");
+		// Paused while a hint holds time still, the game stays still after resume until the hint's swipe.
+		Until(() => Time.timeScale == 0);
+		Play.Run("key escape", "tap resume", "wait 1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(GameObject.Find("Hand").guiTexture.enabled);
+		Play.Run("swipe left");
 		Assert.Equal(1, Time.timeScale);
-		Assert.True(Z > z + 15);
 	}
 
 	[Fact]

@@ -60,6 +60,16 @@ public class MenuTests
 		Assert.Equal("Splash", Application.loadedLevelName);
 		Play.Run("wait 0.7");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		// With the menu ad on, Restart loads the config again and shows the ad again.
+		using (Serve(Config("1_a_b_0"), null, true)) {
+			Play.Run("tap Restart", "wait 0.5", "tap CloseButton", "wait 0.7");
+			Assert.Equal("Menu", Application.loadedLevelName);
+			printed = Play.Run("tap Restart", "wait 0.5");
+		}
+		Assert.Contains("current id info : 1_a_b_0", printed);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<MenuAdButtonHandler>());
+		Play.Run("tap CloseButton", "wait 0.7");
+		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -8,11 +8,8 @@ public class DaldaLorAdsManager : DaldaLorReadXML {
 
 	void Awake()
 	{
-		if (Instance != null && Instance != this) {
-			Instance.StartCoroutine(Instance.LoadXMLData());
-			Destroy(gameObject);
-			return;
-		}
+		if (Instance != null && Instance != this)
+			Destroy(Instance.gameObject);
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 		GetAdDetails();

@@ -77,11 +77,13 @@ public static class Levels
 			all[i] = Art(name + (i + 1));
 		return all;
 	}
-	// A store page: b1-b6 on a panel that slides up from below and scrolls by drag.
+	// A store page: b1-b6 on a panel that slides up from below and scrolls by drag, over a backdrop
+	// that covers the screen while the store is open and takes the taps beside its buttons.
 	static ButtonAnims Store(string name)
 	{
 		GameObject page = Obj(name, null, 0, 0, 0);
 		GameObject panel = Obj("Store", page.transform, 0, -1, 2);
+		Tex("StoreBackdrop", panel.transform, 0.5f, 0, 800, 960, 0);
 		Slide(panel.transform, 0, 0, false);
 		panel.AddComponent<SwipeScript>()._max = 0.5f;
 		store s = panel.AddComponent<store>();
@@ -148,7 +150,7 @@ public static class Levels
 		effect.soundOn = Art("SoundOn");
 		effect.soundOff = Art("SoundOff");
 		Slide(sound, 0.4f, 0.5f, false);
-		Slide(Tex("SOUND", m._settings.transform, 0.4f, -0.5f, 80, 80, 2), 0.4f, 0.5f, false).guiTexture.texture = null;
+		Slide(Tex("SOUND", m._settings.transform, 0.4f, -0.5f, 80, 80, 2), 0.4f, 0.5f, false);
 		Slide(Tex("SettingsHome", m._settings.transform, 0.6f, -0.5f), 0.6f, 0.5f, false);
 
 		m.store = Store("StorePage");

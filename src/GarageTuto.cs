@@ -9,8 +9,8 @@ public class GarageTuto : MonoBehaviour {
 	public GUITexture[] steps;
 	
 	void Awake() {
-		// Set before GarageUIController.Start reads it.
-		tutoShowing =StaticVariables.garageTutoshown =="false";
+		// Set before GarageUIController.Start reads it. It is over once the first car is owned.
+		tutoShowing =StaticVariables.garageTutoshown =="false" && StaticVariables.unlockedCarString.Split('_')[0] !="1";
 	}
 	void Start() {
 		// Step 0 matches no hint, so every hint is hidden.

@@ -50,6 +50,9 @@ public class GarageTests
 		AssertCar(1);
 		Assert.True(G.playButton.enabled);
 		Assert.Null(G.carDetailMain.texture);
+		// The open store covers the screen: a tap where CarFront is lands on the store.
+		Play.Run("wait 1.5", "tap GarageOutStore", "wait 1", "tap CarFront", "wait 1.1", "tap MissionBack", "wait 1");
+		AssertCar(1);
 		Play.Run("tap CarFront", "wait 1.1");
 		AssertCar(2);
 		Assert.False(G.playButton.enabled);
@@ -104,7 +107,11 @@ public class GarageTests
 	public void BuyingCarsPaysAndSavesThem()
 	{
 		Save("1_0_0_0_0_", 5000, 20);
-		Visit("tap CarFront", "wait 1.1", "tap BuyCash", "wait 0.6");
+		// Car 1 is owned: its hidden buy panels take no tap.
+		Visit("tap BuyCash", "wait 0.6", "tap BuyGold", "wait 0.6");
+		Assert.Equal(5000, PlayerPrefs.GetInt("TotalMoney"));
+		Assert.Equal(20, PlayerPrefs.GetInt("TotalGold"));
+		Play.Run("tap CarFront", "wait 1.1", "tap BuyCash", "wait 0.6");
 		Assert.Equal(1000, PlayerPrefs.GetInt("TotalMoney"));
 		Assert.Equal("1000", G.totalMoney.text);
 		Assert.Equal("1_1_0_0_0_", PlayerPrefs.GetString("UnlockedCars"));
@@ -177,6 +184,11 @@ public class GarageTests
 		Play.Run("tap NextMission", "wait 1");
 		Assert.Equal(0, Info.number);
 		Assert.Equal("Mission Reward 1000", Info.missionReward.text);
+		// After the promo code every car is owned, so a new player sees no tutorial.
+		Offline();
+		Play.Run("wait 3", "tap promo code", "wait 1", "tap MenuPlay", "wait 4", "tap CarFront", "wait 1.1");
+		Assert.False(System.Array.Exists(Play.Find<GarageTuto>("Main Camera").steps, s => s.enabled));
+		AssertCar(2);
 	}
 
 	[Fact]

@@ -46,12 +46,12 @@ namespace UnityEngine
 
 	public class GUILayer : Behaviour
 	{
-		/// <summary>The topmost (highest z) enabled element of an active object under the point.</summary>
+		/// <summary>The topmost (highest z) enabled element of an active object under the point; a GUITexture with no texture draws nothing and takes no tap.</summary>
 		public GUIElement HitTest(Vector3 screenPosition)
 		{
 			GUIElement top = null;
 			foreach (GUIElement e in Object.FindObjectsOfType<GUIElement>())
-				if (e.HitTest(screenPosition) && (top == null || e.transform.position.z > top.transform.position.z))
+				if (e.HitTest(screenPosition) && !(e is GUITexture && ((GUITexture)e).texture == null) && (top == null || e.transform.position.z > top.transform.position.z))
 					top = e;
 			return top;
 		}

@@ -334,9 +334,10 @@ public static class Levels
 			gm.tutorials[i] = Body("Tutorial" + (i + 1), null, 0, 0, 60 + 40 * i, new Vector3(40, 10, 4));
 			gm.tutorials[i].AddComponent<Tutorials>()._type = (TutoTypes)i;
 		}
-		Body("Coin", null, 0, 0, 200, new Vector3(2, 2, 2), "Coin").AddComponent<RotateSelf>().speed = 90;
-		Body("Jumper", null, 0, 0, 240, new Vector3(30, 1, 4), "Jumper");
-		Body("JumperParticle", null, 0, 0, 244, new Vector3(30, 1, 2), "JumperParticle");
+		// Five coins in one boost: only the first adds speed.
+		for (int i = 0; i < 5; i++)
+			Body("Coin", null, 0, 0, 200 + 8 * i, new Vector3(2, 2, 2), "Coin").AddComponent<RotateSelf>().speed = 90;
+		Jumper(240);
 		Traffic("BackGroundCar1", 7, 320);
 		Traffic("BackGroundCar2", -7, 360);
 		Traffic("BackGroundCar3", 0, 420);
@@ -347,7 +348,13 @@ public static class Levels
 		Body("Obstacle", null, -7, 0, 620, new Vector3(4, 2, 10), "Obstacle", false).AddComponent<Obstacle>().gameObject.layer = LayerMask.NameToLayer("Obstacle");
 		for (int i = 0; i < 2; i++)
 			Obj("PoliceCar" + (i + 1), null, i == 0 ? -7 : 7, 0, -30).AddComponent<PoliceCar>();
-		Body("EndTrigger", null, 0, 0, 760, new Vector3(40, 10, 4), "EndTrigger");
+		// Past the obstacle: six more cars in lane 0, each waiting behind the next jumper until the player jumps it.
+		float[] traffic = { 640, 660, 870, 1120, 1350, 1370 };
+		for (int i = 0; i < 6; i++)
+			Traffic("BackGroundCar" + (i + 5), 0, traffic[i]);
+		for (int i = 0; i < 4; i++)
+			Jumper(700 + 250 * i);
+		Body("EndTrigger", null, 0, 0, 1700, new Vector3(40, 10, 4), "EndTrigger");
 
 		UiElementsManager ui = Obj("UiElementsManager", null, 0, 0, 0).AddComponent<UiElementsManager>();
 		gm._uimanager = ui;
@@ -384,6 +391,12 @@ public static class Levels
 		return particle;
 	}
 
+	static void Jumper(float z)
+	{
+		Body("Jumper", null, 0, 0, z, new Vector3(30, 1, 4), "Jumper");
+		Body("JumperParticle", null, 0, 0, z + 4, new Vector3(30, 1, 2), "JumperParticle");
+	}
+
 	static void Traffic(string name, float lane, float z)
 	{
 		GameObject car = Obj(name, null, lane, 0, z);
@@ -397,7 +410,7 @@ public static class Levels
 		b._backColl = Body("BackSide", car.transform, 0, 0, -2, new Vector3(2, 1, 0.5f), "BackSide").collider;
 	}
 
-	// A mission end page: the totals, the stars and, for a completed mission, the next button; it slides up from below.
+	// A mission end page: the totals and, for a completed mission, the stars and the next button; it slides up from below.
 	static MissionCompleteandFail Result(Transform page, bool complete)
 	{
 		float y = complete ? -1 : 0;
@@ -409,8 +422,10 @@ public static class Levels
 		r.total = Text("Total", page, 0.5f, y + 0.44f);
 		r.totalShadow = Text("TotalShadow", page, 0.505f, y + 0.435f);
 		r.stars = new GUITexture[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 3; i++) {
 			r.stars[i] = Tex("Star" + (i + 1), page, 0.4f + 0.1f * i, y + 0.3f, 40, 40);
+			r.stars[i].enabled = complete;
+		}
 		if (complete) {
 			Tex("next", page, 0.5f, y + 0.15f);
 			foreach (Transform child in page.GetComponentsInChildren<Transform>())

@@ -97,14 +97,15 @@ public class GameTests
 		Assert.Equal(200, Gm.boostScore);
 		Assert.InRange(Gm._carSpeed, 139, 140);
 		Assert.Equal(CarController.CarState.boost, CarController._carControl._state);
-		Assert.Null(GameObject.Find("Coin"));
 		Assert.NotNull(GameObject.Find("LeftParticle"));
 		Assert.Equal(37, GameObject.Find("Trail").transform.position.z - Z, 0);
-		Play.Run("wait 4.8");
-		Assert.True(CarController._carControl.boostValue > 0);
-		Assert.True(Gm._tailRenderParent.activeSelf);
-		Play.Run("wait 0.4");
-		Assert.Equal(0, CarController._carControl.boostValue);
+		float start = Time.time;
+		// The other four coins come while the boost lasts: each adds 5 s of boost but no more speed.
+		Until(() => Gm.boostScore == 1000);
+		Assert.InRange(Gm._carSpeed, 138, 140);
+		Assert.Null(GameObject.Find("Coin"));
+		Until(() => CarController._carControl.boostValue == 0);
+		Assert.Equal(25, Time.time - start, 0);
 		Assert.False(Gm._tailRenderParent.activeSelf);
 		Assert.Null(GameObject.Find("LeftParticle"));
 		Assert.False(Gm._cameraFollow.goFar);
@@ -113,24 +114,27 @@ public class GameTests
 	[Fact]
 	public void TrafficHitsReactAndEachScores200InDestruction()
 	{
-		Game(3, 1);
+		Game(3, 5);
 		Transform b1 = GameObject.Find("BackGroundCar1").transform;
-		Until(() => Z > 400 && b1.position.z - Z < 43);
-		Play.Run("swipe right", "swipe left");
+		// Landing from the first jump: into car 1 in lane 7, across lane 0 into the side of car 2 in
+		// lane -7, back to lane 0, where the rest are hit from behind.
+		Until(() => Z > 400);
+		Play.Run("swipe right", "wait 0.034", "swipe left");
 		Assert.Equal(1, Gm.hitCars);
-		Assert.Equal(800, Gm.currentScore);
-		Play.Run("wait 0.3");
+		Play.Run("wait 0.034", "swipe left", "wait 0.034", "swipe right");
+		Assert.Equal(2, Gm.hitCars);
 		Assert.True(b1.position.y > 1 && b1.position.x > 8);
-		Until(() => Gm.hitBackofCars > 0);
-		Assert.Equal(600 + 200 * (Gm.hitCars + Gm.hitBackofCars), Gm.currentScore);
+		Until(() => Gm.hitBackofCars > 1);
+		Assert.Equal(1400 + 200 * (Gm.hitCars + Gm.hitBackofCars), Gm.currentScore);
 		Assert.Equal(100, Gm._carSpeed, 0);
 		Play.Run("wait 0.5");
 		Assert.NotNull(GameObject.Find("Board").rigidbody);
 		Assert.Equal("Rotater", GameObject.Find("Player").transform.parent.parent.name);
-		Assert.Equal((Gm.hitCars + Gm.hitBackofCars) + " / 2", Text("Objective"));
+		Assert.Equal((Gm.hitCars + Gm.hitBackofCars) + " / 10", Text("Objective"));
 		Until(() => Gm._carSpeed == 0);
-		Assert.Equal(1, PlayerPrefs.GetInt("Theme3UnlockedLevels"));
-		Play.Run("wait 3");
+		for (int i = 1; i <= 10; i++)
+			Assert.False(GameObject.Find("BackGroundCar" + i).GetComponent<BackGroundCars>()._backColl.enabled);
+		Assert.Equal(5, PlayerPrefs.GetInt("Theme3UnlockedLevels"));
 		Assert.Null(GameObject.Find("Board"));
 	}
 
@@ -147,7 +151,7 @@ public class GameTests
 		Until(() => Gm.hitBackofCars == 2);
 		Assert.True(b1.eulerAngles.y > turned && b1.position.z > z);
 		Assert.False(Gm._uimanager.missionFail.activeSelf);
-		Assert.Equal(600, Gm.currentScore);
+		Assert.Equal(1400, Gm.currentScore);
 		Until(() => Gm.hitBackofCars == 3);
 		Assert.True(Gm._uimanager.missionFail.activeSelf);
 		Assert.Equal(1, Time.timeScale);
@@ -198,7 +202,7 @@ public class GameTests
 		Assert.Equal("40", Text("Speed"));
 		Until(() => Z > 260);
 		Assert.Equal("1 / 2", Text("Objective"));
-		Assert.Equal("600", Text("Score"));
+		Assert.Equal("1400", Text("Score"));
 		Assert.Equal(((int)Gm._carSpeed).ToString(), Text("Speed"));
 		Assert.StartsWith("13", Text("Speed"));
 	}
@@ -206,30 +210,32 @@ public class GameTests
 	[Fact]
 	public void MissionEndRewardsCountsSavesAndShowsTheAd()
 	{
-		Game(2, 1);
+		// Stunt mission 5 with every jump and coin: 5000 + 1000 + 2000 reaches the third star, 5000 + 3000.
+		Game(1, 5);
 		Until(() => Gm._carSpeed == 0);
 		MissionCompleteandFail page = Gm._uimanager._missionCompPage;
-		Assert.Equal("1000", page.missionRewards.text);
-		Assert.Equal("200", page.speedBonus.text);
-		Assert.Equal("400", page.jumpBonus.text);
+		Assert.Equal("5000", page.missionRewards.text);
+		Assert.Equal("1000", page.speedBonus.text);
+		Assert.Equal("2000", page.jumpBonus.text);
 		string printed = Play.Run("wait 0.3");
-		Assert.InRange(int.Parse(page.total.text), 50, 1550);
-		printed += Play.Run("wait 2");
-		Assert.Equal("1600", page.total.text);
-		Assert.Equal("1600", page.totalShadow.text);
-		Assert.False(page.stars[1].enabled);
-		Assert.Equal(1, PlayerPrefs.GetInt("Theme2UnlockedLevels"));
+		Assert.InRange(int.Parse(page.total.text), 50, 7950);
+		printed += Play.Run("wait 6");
+		Assert.Equal("8000", page.total.text);
+		Assert.Equal("8000", page.totalShadow.text);
+		Assert.True(Array.TrueForAll(page.stars, s => s.enabled));
+		Assert.Equal(6, PlayerPrefs.GetInt("TotalGold"));
+		Assert.Equal(5, PlayerPrefs.GetInt("Theme1UnlockedLevels"));
 		Assert.Equal("true", PlayerPrefs.GetString("TutorialShown"));
-		Assert.Equal(1600, PlayerPrefs.GetInt("TotalMoney"));
-		Assert.Equal(1, PlayerPrefs.GetInt("GetAwayLevelStars"));
-		Assert.Equal("1_0_0_0_0_", PlayerPrefs.GetString("UnlockedTheme2Stars"));
+		Assert.Equal(8000, PlayerPrefs.GetInt("TotalMoney"));
+		Assert.Equal(3, PlayerPrefs.GetInt("StuntLevelStars"));
+		Assert.Equal("0_0_0_0_3_", PlayerPrefs.GetString("UnlockedTheme1Stars"));
 		Assert.Contains("would show the LEVEL_FAIL ad", printed);
 		Assert.Equal(0.15f, GameObject.Find("next").transform.position.y, 2);
 		Assert.False(Gm._uimanager.missionFail.activeSelf);
 		// The garage reads the new save back.
 		Play.Run("tap next", "wait 4");
 		Assert.Equal("Garage", Application.loadedLevelName);
-		Assert.Equal(1, StaticVariables.unlockedStarsTheme2[0]);
+		Assert.Equal(3, StaticVariables.unlockedStarsTheme1[4]);
 	}
 
 	[Fact]
@@ -240,10 +246,14 @@ public class GameTests
 		Assert.False(Gm._uimanager.missionFail.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Theme1UnlockedLevels"));
 		Assert.Equal("true", PlayerPrefs.GetString("TutorialShown"));
+		// One jump short in stunt; in destruction, lane 0 misses cars 1 and 2 and hits 8 of the 10.
 		foreach (int theme in new int[] { 1, 3 }) {
-			Game(theme, 2);
+			Game(theme, 5);
+			Until(() => Z > 1500);
+			Gm.jumpScore -= theme == 1 ? 400 : 0;
 			Until(() => Gm._carSpeed == 0);
 			Assert.True(Gm._uimanager.missionFail.activeSelf);
+			Assert.False(Array.Exists(Gm._uimanager.missionFail.GetComponent<MissionCompleteandFail>().stars, s => s.enabled));
 			Assert.Equal(0, PlayerPrefs.GetInt("Theme" + theme + "UnlockedLevels"));
 			Assert.Equal("false", PlayerPrefs.GetString("TutorialShown"));
 		}
@@ -254,9 +264,11 @@ public class GameTests
 	{
 		Game(2, 2);
 		foreach (int total in new int[] { 5000, 4999 }) {
-			// Bonuses a longer run could have collected: the level-2 total is 2000 + bonuses + 400 for the jump.
-			Until(() => Z > 700);
-			Gm.boostScore = total - 2400;
+			// Two rear hits in lane 0, then lane 7 past the traffic; the level-2 total is 2000 + coins + 2000 for the jumps.
+			Until(() => Z > 560);
+			Play.Run("swipe right");
+			Until(() => Z > 1600);
+			Gm.boostScore = total - 4000;
 			Until(() => Gm._carSpeed == 0);
 			GUITexture[] stars = Gm._uimanager._missionCompPage.stars;
 			Assert.True(stars[1].enabled);
@@ -316,7 +328,7 @@ public class GameTests
 	[Fact]
 	public void TheStoreSlidesInOverTheFailPageAndBackOut()
 	{
-		Game(1, 2);
+		Game(3, 5);
 		Until(() => Gm._uimanager.missionFail.activeSelf);
 		Transform store = GameObject.Find("PlayAreaStorePage").transform.GetChild(0);
 		Play.Run("tap GarageOutStorePlayArea", "wait 1");

@@ -348,9 +348,9 @@ public static class Levels
 		Body("Obstacle", null, -7, 0, 620, new Vector3(4, 2, 10), "Obstacle", false).AddComponent<Obstacle>().gameObject.layer = LayerMask.NameToLayer("Obstacle");
 		for (int i = 0; i < 2; i++)
 			Obj("PoliceCar" + (i + 1), null, i == 0 ? -7 : 7, 0, -30).AddComponent<PoliceCar>();
-		// Past the obstacle: six more cars in lane 0, each waiting behind the next jumper until the player jumps it.
-		float[] traffic = { 640, 660, 870, 1120, 1350, 1370 };
-		for (int i = 0; i < 6; i++)
+		// Past the obstacle: eight more cars in lane 0, two waiting behind each jumper until the player jumps it.
+		float[] traffic = { 640, 660, 870, 890, 1120, 1140, 1350, 1370 };
+		for (int i = 0; i < 8; i++)
 			Traffic("BackGroundCar" + (i + 5), 0, traffic[i]);
 		for (int i = 0; i < 4; i++)
 			Jumper(700 + 250 * i);

@@ -116,13 +116,14 @@ public class GameTests
 	{
 		Game(3, 5);
 		Transform b1 = GameObject.Find("BackGroundCar1").transform;
-		// Landing from the first jump: into car 1 in lane 7, across lane 0 into the side of car 2 in
-		// lane -7, back to lane 0, where the rest are hit from behind.
-		Until(() => Z > 400);
-		Play.Run("swipe right", "wait 0.034", "swipe left");
-		Assert.Equal(1, Gm.hitCars);
-		Play.Run("wait 0.034", "swipe left", "wait 0.034", "swipe right");
-		Assert.Equal(2, Gm.hitCars);
+		// Car 1 set down so that the player's car enters its left side and its back in the same frame:
+		// one hit. Then lane 0, which misses car 2 in lane -7 and hits the rest from behind.
+		Until(() => Z > 150);
+		b1.position = Car.position + new Vector3(1, 0, 1);
+		Play.Run("wait 0.034");
+		Assert.Equal(1, Gm.hitCars + Gm.hitBackofCars);
+		Assert.Equal(200, Gm.currentScore);
+		Play.Run("wait 2");
 		Assert.True(b1.position.y > 1 && b1.position.x > 8);
 		Until(() => Gm.hitBackofCars > 1);
 		Assert.Equal(1400 + 200 * (Gm.hitCars + Gm.hitBackofCars), Gm.currentScore);
@@ -132,8 +133,9 @@ public class GameTests
 		Assert.Equal("Rotater", GameObject.Find("Player").transform.parent.parent.name);
 		Assert.Equal((Gm.hitCars + Gm.hitBackofCars) + " / 10", Text("Objective"));
 		Until(() => Gm._carSpeed == 0);
-		for (int i = 1; i <= 10; i++)
-			Assert.False(GameObject.Find("BackGroundCar" + i).GetComponent<BackGroundCars>()._backColl.enabled);
+		for (int i = 1; i <= 12; i++)
+			Assert.Equal(i == 2, GameObject.Find("BackGroundCar" + i).GetComponent<BackGroundCars>()._backColl.enabled);
+		Assert.Equal(11, Gm.hitCars + Gm.hitBackofCars);
 		Assert.Equal(5, PlayerPrefs.GetInt("Theme3UnlockedLevels"));
 		Assert.Null(GameObject.Find("Board"));
 	}
@@ -246,11 +248,14 @@ public class GameTests
 		Assert.False(Gm._uimanager.missionFail.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Theme1UnlockedLevels"));
 		Assert.Equal("true", PlayerPrefs.GetString("TutorialShown"));
-		// One jump short in stunt; in destruction, lane 0 misses cars 1 and 2 and hits 8 of the 10.
+		// One jump short in stunt; in destruction, lane 7 past the rotater misses all but cars 3 and 4.
 		foreach (int theme in new int[] { 1, 3 }) {
 			Game(theme, 5);
-			Until(() => Z > 1500);
-			Gm.jumpScore -= theme == 1 ? 400 : 0;
+			Until(() => Z > 560);
+			if (theme == 1)
+				Gm.jumpScore -= 400;
+			else
+				Play.Run("swipe right");
 			Until(() => Gm._carSpeed == 0);
 			Assert.True(Gm._uimanager.missionFail.activeSelf);
 			Assert.False(Array.Exists(Gm._uimanager.missionFail.GetComponent<MissionCompleteandFail>().stars, s => s.enabled));
@@ -328,7 +333,7 @@ public class GameTests
 	[Fact]
 	public void TheStoreSlidesInOverTheFailPageAndBackOut()
 	{
-		Game(3, 5);
+		Game(2, 1);
 		Until(() => Gm._uimanager.missionFail.activeSelf);
 		Transform store = GameObject.Find("PlayAreaStorePage").transform.GetChild(0);
 		Play.Run("tap GarageOutStorePlayArea", "wait 1");

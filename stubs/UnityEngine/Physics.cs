@@ -86,7 +86,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// <summary>Moves bodies that are not kinematic, then sends OnTriggerEnter to both sides of each new overlap that has a trigger and a Rigidbody.</summary>
+		/// <summary>Moves bodies that are not kinematic, then sends OnTriggerEnter to both sides of each new overlap of enabled colliders that has a trigger and a Rigidbody.</summary>
 		internal static void Step()
 		{
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
@@ -100,7 +100,7 @@ namespace UnityEngine
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
-					if (!a.isTrigger && !b.isTrigger || a.attachedRigidbody == null && b.attachedRigidbody == null || !Overlap(a, b))
+					if (!a.enabled || !b.enabled || !a.isTrigger && !b.isTrigger || a.attachedRigidbody == null && b.attachedRigidbody == null || !Overlap(a, b))
 						continue;
 					long key = Math.Min(a.GetHashCode(), b.GetHashCode()) * 4294967296L + Math.Max(a.GetHashCode(), b.GetHashCode());
 					now.Add(key);

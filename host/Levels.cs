@@ -350,7 +350,7 @@ public static class Levels
 			Obj("PoliceCar" + (i + 1), null, i == 0 ? -7 : 7, 0, -30).AddComponent<PoliceCar>();
 		// Past the obstacle: eight more cars in lane 0, two waiting behind each jumper until the player jumps it.
 		float[] traffic = { 640, 660, 870, 890, 1120, 1140, 1350, 1370 };
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < traffic.Length; i++)
 			Traffic("BackGroundCar" + (i + 5), 0, traffic[i]);
 		for (int i = 0; i < 4; i++)
 			Jumper(700 + 250 * i);

@@ -50,24 +50,37 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		if (IsInternetAvailable ()) {
 			WWW www = new WWW (AdIDs.XML_Url);
 			yield return www;
+			// A body that is not XML, such as a login or error page, counts as a failed download.
+			string error = www.error;
 
-			if (www.error == null) {
+			if (error == null) {
 				xmlDoc = new XmlDocument ();
 				// A null resolver stops LoadXml from fetching any external DTD or entity named in
 				// the downloaded text.
 				xmlDoc.XmlResolver = null;
-				xmlDoc.LoadXml (www.text);
-			} else {
-				// Only reached when the main URL returned an error; a connection that is reachable
-				// but failing falls through here before the local file.
+				try {
+					xmlDoc.LoadXml (www.text);
+				} catch (XmlException xEx) {
+					error = xEx.Message;
+				}
+			}
+			if (error != null) {
+				// Only reached when the main URL returned an error or no XML; a connection that is
+				// reachable but failing falls through here before the local file.
 				www = new WWW (AdIDs.Backup_XML_Url);
 				yield return www;
+				error = www.error;
 
-				if (www.error == null) {
+				if (error == null) {
 					xmlDoc = new XmlDocument ();
 					xmlDoc.XmlResolver = null;
-					xmlDoc.LoadXml (www.text);
-				} else {
+					try {
+						xmlDoc.LoadXml (www.text);
+					} catch (XmlException xEx) {
+						error = xEx.Message;
+					}
+				}
+				if (error != null) {
 					LoadLocalXML ();
 				}
 			}

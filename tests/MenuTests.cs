@@ -70,6 +70,15 @@ public class MenuTests
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<MenuAdButtonHandler>());
 		Play.Run("tap CloseButton", "wait 0.7");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		// A page that is not XML counts as a failed download: the main URL's goes on to the backup, the backup's to the bundled file.
+		using (Serve("<html><br></html>", Config("0_b_c_1"), false))
+			printed = Play.Start("wait 2.5");
+		Assert.Contains("current id info : 0_b_c_1", printed);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		using (Serve(null, "<html><br></html>", false))
+			printed = Play.Start("wait 2.5");
+		Assert.Contains("current id info : 0_a_b_1", printed);
+		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
 	[Fact]

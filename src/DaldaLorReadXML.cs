@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Reads the game config from the online XML, the backup URL or the bundled copy, then decides
@@ -136,9 +137,8 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		if(xmlDoc.SelectNodes ("gameconfigs/AdDelay").Count>0)
 		{
 			string timeDelayString = xmlDoc.SelectNodes("gameconfigs/AdDelay")[0].Attributes.GetNamedItem("seconds").Value;
-			// float.Parse uses the current culture, so a value like "2.5" can fail on devices
-			// whose decimal separator is a comma.
-			AdIDs.AdDelayTime = float.Parse(timeDelayString);
+			// The config writes decimals with a dot, whatever the device's own separator.
+			AdIDs.AdDelayTime = float.Parse(timeDelayString, CultureInfo.InvariantCulture);
 		}
 		ReadPopupData();
 
@@ -397,13 +397,13 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		allNodes = xmlDoc.SelectNodes("//adsetup/LevelLoadTime");
 		foreach(XmlNode node in allNodes)
 		{
-			node.InnerText = AdIDs.NextLevelLoadTime.ToString();
+			node.InnerText = AdIDs.NextLevelLoadTime.ToString(CultureInfo.InvariantCulture);
 		}
 
 		allNodes = xmlDoc.SelectNodes("//adsetup/AdDelayTime");
 		foreach(XmlNode node in allNodes)
 		{
-			node.InnerText = AdIDs.AdDelayTime.ToString();
+			node.InnerText = AdIDs.AdDelayTime.ToString(CultureInfo.InvariantCulture);
 		}
 
 		allNodes = xmlDoc.SelectNodes("//adsetup/ClientID");
@@ -481,7 +481,7 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		AdIDs.Xml_ID = int.Parse(xmlDoc.SelectNodes("adsetup/XmlID")[0].InnerText);
 		AdIDs.IsPortraitGame = bool.Parse(xmlDoc.SelectNodes("adsetup/IsPortraitGame")[0].InnerText);
 		AdIDs.NextLevel = xmlDoc.SelectNodes("adsetup/NextLevel")[0].InnerText;
-		AdIDs.NextLevelLoadTime = float.Parse(xmlDoc.SelectNodes("adsetup/LevelLoadTime")[0].InnerText);
+		AdIDs.NextLevelLoadTime = float.Parse(xmlDoc.SelectNodes("adsetup/LevelLoadTime")[0].InnerText, CultureInfo.InvariantCulture);
 		AdIDs.ClientID = xmlDoc.SelectNodes("adsetup/ClientID")[0].InnerText;
 		AdIDs.LeaderBoardID = xmlDoc.SelectNodes("adsetup/LeaderBoardID")[0].InnerText;
 		AdIDs.GameUrl = xmlDoc.SelectNodes("adsetup/MarketLink")[0].InnerText;

@@ -7,6 +7,7 @@ public class TutoManager : MonoBehaviour {
 	public GameObject _handSymbol;
 	public static TutoManager _tutoManager;
 	private Vector3 pos;
+	private Vector3 scale;
 	private float extraVal;
 	void OnEnable()
 	{
@@ -24,8 +25,9 @@ public class TutoManager : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		// Rest position, read once; SetTutoOff puts the hand back here.
+		// Rest position and scale, read once; SetTutoOff puts the hand back to them.
 		pos=_handSymbol.transform.position;
+		scale=_handSymbol.transform.localScale;
 		extraVal=0.2f;
 	}
 	
@@ -63,6 +65,7 @@ public class TutoManager : MonoBehaviour {
 		Time.timeScale=1;
 		_handSymbol.guiTexture.enabled=false;
 		_handSymbol.transform.position=pos;
+		_handSymbol.transform.localScale=scale;
 		iTween.Stop(_handSymbol.gameObject);
 	}
 }

@@ -328,6 +328,13 @@ public class GameTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(hand.guiTexture.enabled);
 		Assert.Equal(0.5f, hand.position.x);
+		// A click hint shrinks and flips the hand; dismissed, the hand is back at its rest scale.
+		Vector3 scale = hand.localScale;
+		TutoManager._tutoManager.SetTuto(TutoTypes.click);
+		Play.Run("wait 0.5");
+		Assert.NotEqual(scale, hand.localScale);
+		TutoManager._tutoManager.SetTutoOff();
+		Assert.Equal(scale, hand.localScale);
 	}
 
 	[Fact]

@@ -57,7 +57,7 @@ public class GarageUIController : MonoBehaviour
             _garageUi = this;
         }
     }
-    void OnDisble(){
+    void OnDisable(){
         if(_garageUi != null){
             _garageUi = null;
         }

@@ -29,7 +29,7 @@ public class BackGroundCars : MonoBehaviour {
 		if (!Physics.Raycast(transform.position, Vector3.forward, out _hit, 5.0f)) {
 			// Moves only within 350 units of the player.
 			if (speed > 0f && Vector3.Distance(transform.position, _player.position) < 350f) {
-				transform.Translate (transform.forward * speed * Time.deltaTime);
+				transform.Translate (Vector3.forward * speed * Time.deltaTime);
 				if (gotHit) {
 					// After a hit the car slows by 500 units per second and turns while it still
 					// has positive speed.

@@ -18,7 +18,7 @@ public class PoliceCar : MonoBehaviour {
 	void Update () {
 		if(!stopCar)
 		{
-			this.transform.Translate(this.transform.forward * Time.deltaTime * GameManager._manager._carSpeed);
+			this.transform.Translate(Vector3.forward * Time.deltaTime * GameManager._manager._carSpeed);
 			speedofCar = GameManager._manager._carSpeed;
 		}
 		else{
@@ -26,7 +26,7 @@ public class PoliceCar : MonoBehaviour {
 			{
 				Debug.Log("CAlling Stop");
 				speedofCar -= Time.deltaTime * 150;
-				this.transform.Translate(this.transform.forward * Time.deltaTime * speedofCar);
+				this.transform.Translate(Vector3.forward * Time.deltaTime * speedofCar);
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class CarController : MonoBehaviour {
 	private float heightDiff;
 	
 	public bool rotateLeft,rotateRight;
-	public bool leftSideFree,rightSideFree;
+	public bool leftSideBlocked,rightSideBlocked;
 	public bool upSwiped;
 	public float heightDis;
 	
@@ -70,12 +70,12 @@ public class CarController : MonoBehaviour {
 	void Update () {
 		// Linecast returns true when something lies between the car and the side target. A true
 		// value makes LeftMove or RightMove return early.
-		leftSideFree= Physics.Linecast(transform.position,leftTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
-		rightSideFree= Physics.Linecast(transform.position,rightTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
+		leftSideBlocked= Physics.Linecast(transform.position,leftTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
+		rightSideBlocked= Physics.Linecast(transform.position,rightTarget.transform.position,1 << LayerMask.NameToLayer("Obstacle"));
 		
 		
 		// After a landing, the camera is pushed out past 25 at 50 units/s for the 0.5 s until
-		// After4. It then eases back at 10 units/s and is clamped to 25.
+		// EndCameraPushBack. It then eases back at 10 units/s and is clamped to 25.
 		if (moveCameraBack) {
 			if (GameManager._manager._cameraFollow.distance <=25.0f) {
 				GameManager._manager._cameraFollow.distance +=1.0f*Time.deltaTime*50.0f;
@@ -170,7 +170,7 @@ public class CarController : MonoBehaviour {
 	}
 	
 	public void LeftMove() {
-		if (_state==CarState.animating  || leftSideFree||tutoRightisPlaying||tutoJumpisPlaying) {
+		if (_state==CarState.animating  || leftSideBlocked||tutoRightisPlaying||tutoJumpisPlaying) {
 			return;
 		}
 		// Lanes are x = -7, 0 and 7. A move from 7 goes to 0 and from 0 to -7; at -7 nothing
@@ -185,7 +185,7 @@ public class CarController : MonoBehaviour {
 			}
 			
 		}
-		// Brief yaw toward the move, cleared by After2 after 0.2 s.
+		// Brief yaw toward the move, cleared by ClearYaw after 0.2 s.
 		if (_state==CarState.normal || _state==CarState.boost) {
 			targetRotationY =-18;
 		}
@@ -194,7 +194,7 @@ public class CarController : MonoBehaviour {
 			rotateLeft =true;
 			UpSwipe();
 		}
-		Invoke("After2",0.2f);
+		Invoke("ClearYaw",0.2f);
 		
 		if (tutoLeftisPlaying) {
 			TutoManager._tutoManager.SetTutoOff();
@@ -222,7 +222,7 @@ public class CarController : MonoBehaviour {
 		}
 	}
 	public void RightMove() {
-		if (_state==CarState.animating  || rightSideFree||tutoLeftisPlaying||tutoJumpisPlaying) {
+		if (_state==CarState.animating  || rightSideBlocked||tutoLeftisPlaying||tutoJumpisPlaying) {
 			return;
 		}
 		if (_targetPos.x ==0.0f) {
@@ -243,15 +243,15 @@ public class CarController : MonoBehaviour {
 			UpSwipe();
 		}
 		
-		Invoke("After2",0.2f);
+		Invoke("ClearYaw",0.2f);
 		
 		if (tutoRightisPlaying) {
 			TutoManager._tutoManager.SetTutoOff();
 		}
 	}
 	/// <summary>
-	/// Height is 15 after an up swipe in the last second, else 10. After1 levels the nose and
-	/// restores normal state after 0.5 s. After lands the car after 1 s, or 1.5 s if upSwiped is
+	/// Height is 15 after an up swipe in the last second, else 10. LevelOut levels the nose and
+	/// restores normal state after 0.5 s. Land lands the car after 1 s, or 1.5 s if upSwiped is
 	/// still set then.
 	/// </summary>
 	public void JumpCar() {
@@ -264,29 +264,29 @@ public class CarController : MonoBehaviour {
 			_targetPos.y=10;
 		}
 		_state =CarState.flying;
-		StartCoroutine("After",1.0f);
-		Invoke("After1",0.5f);
+		StartCoroutine("Land",1.0f);
+		Invoke("LevelOut",0.5f);
 	}
 	/// <summary>
 	/// upSwiped stays set for 1 s, and every call schedules its own reset.
 	/// </summary>
 	public void UpSwipe() {
 		upSwiped =true;
-		Invoke("After3",1.0f);
+		Invoke("ClearUpSwipe",1.0f);
 		if (tutoJumpisPlaying) {
 			TutoManager._tutoManager.SetTutoOff();
 		}
 	}
-	void After3() {
+	void ClearUpSwipe() {
 		upSwiped =false;
 	}
 
-	void After1() {
+	void LevelOut() {
 		rotationTime =0.5f;
 		targetRotationX =0;
 		_state =CarState.normal;
 	}
-	IEnumerator After(float time) {
+	IEnumerator Land(float time) {
 		yield return new WaitForSeconds (time);
 		if (!upSwiped) {
 			flying =false;
@@ -295,12 +295,12 @@ public class CarController : MonoBehaviour {
 			flying =false;
 		}
 		moveCameraBack =true;
-		Invoke("After4",0.5f);
+		Invoke("EndCameraPushBack",0.5f);
 	}
-	void After2() {
+	void ClearYaw() {
 		targetRotationY =0.0f;
 	}
-	void After4() {
+	void EndCameraPushBack() {
 		moveCameraBack =false;
 	}
 }

@@ -89,8 +89,7 @@ public class GarageUIController : MonoBehaviour
         string[] tempArray = StaticVariables.unlockedCarString.Split('_');
         for (int i = 0; i < 5; i++)
         {
-            int temp = int.Parse(tempArray[i]);
-            StaticVariables.unlockedCars[i] = temp;
+            StaticVariables.unlockedCars[i] = int.Parse(tempArray[i]);
         }
         #endregion
         carDetailMain.texture = null;
@@ -130,22 +129,19 @@ public class GarageUIController : MonoBehaviour
         tempArray = StaticVariables.unlockedStarsTheme1String.Split('_');
         for (int i = 0; i < 5; i++)
         {
-            int temp = int.Parse(tempArray[i]);
-            StaticVariables.unlockedStarsTheme1[i] = temp;
+            StaticVariables.unlockedStarsTheme1[i] = int.Parse(tempArray[i]);
         }
         tempArray = StaticVariables.unlockedStarsTheme2String.Split('_');
 
         for (int i = 0; i < 5; i++)
         {
-            int temp = int.Parse(tempArray[i]);
-            StaticVariables.unlockedStarsTheme2[i] = temp;
+            StaticVariables.unlockedStarsTheme2[i] = int.Parse(tempArray[i]);
         }
 
         tempArray = StaticVariables.unlockedStarsTheme3String.Split('_');
         for (int i = 0; i < 5; i++)
         {
-            int temp = int.Parse(tempArray[i]);
-            StaticVariables.unlockedStarsTheme3[i] = temp;
+            StaticVariables.unlockedStarsTheme3[i] = int.Parse(tempArray[i]);
         }
             
     }
@@ -189,9 +185,9 @@ public class GarageUIController : MonoBehaviour
         }
         // cameraCameToStart turns true one second after the intro animations start. HideUi clears
         // it again.
-        Invoke("After",1);
+        Invoke("CameraAtStart",1);
     }
-    void After(){
+    void CameraAtStart(){
         cameraCameToStart = true;
     }
 
@@ -232,7 +228,7 @@ public class GarageUIController : MonoBehaviour
     public void SetCarForward(){
         if (_garageTuto.tutoShowing)
             return;
-        // carSet blocks further steps until After1 runs one second later. This covers the 0.8 s
+        // carSet blocks further steps until AllowCarChange runs one second later. This covers the 0.8 s
         // thumbnail slide, so taps cannot overlap it.
         if(carSet)
             return;
@@ -244,7 +240,7 @@ public class GarageUIController : MonoBehaviour
             SetCarDetails(carNumber);
             SetDownCar(true);
             carSet = true;
-            Invoke("After1",1);
+            Invoke("AllowCarChange",1);
         }
     }
     public void SetCarBackward(){
@@ -258,10 +254,10 @@ public class GarageUIController : MonoBehaviour
             SetCarDetails(carNumber);
             SetDownCar(false);
             carSet = true;
-            Invoke("After1",1);
+            Invoke("AllowCarChange",1);
         }
     }
-    void After1(){
+    void AllowCarChange(){
         carSet = false;
     }
     void SetDownCars(){

@@ -15,12 +15,12 @@ public class MenuManager : MonoBehaviour {
     public ButtonAnims store;
     public GUIText totalMoney;
     public GUIText totalGold;
-    private bool settigsClicked;
+    private bool settingsClicked;
     private bool storeClicked;
     private bool creditsClicked;
     public MoveUIBase backButton;
     public MoveUIBase withoutLightImage;
-    private bool litesOn;
+    private bool lightsOn;
     public GameObject credits;
     public GUITexture infoBackButton;
     void OnEnable()
@@ -48,22 +48,22 @@ public class MenuManager : MonoBehaviour {
     }
     void Start()
     {
-        Invoke("After1",1);
+        Invoke("ShowTotals",1);
         // From 2 s in, the overlay's alpha switches between 0 and 0.25 every 3 s.
         InvokeRepeating("ForLights",2,3);
         credits.SetActive(false);
     }
     void ForLights(){
         
-        if(!litesOn){
+        if(!lightsOn){
             iTween.ColorTo(withoutLightImage.gameObject, iTween.Hash("a", 0, "time", 0.5f,"easeType", iTween.EaseType.linear));
-            litesOn = true;
+            lightsOn = true;
         }else{
            iTween.ColorTo(withoutLightImage.gameObject, iTween.Hash("a", 0.25f, "time", 0.5f,"easeType", iTween.EaseType.linear));
-            litesOn = false;
+            lightsOn = false;
         }
     }
-    void After1(){
+    void ShowTotals(){
         totalGold.text = StaticVariables.totalGameGold.ToString();
         totalMoney.text = StaticVariables.totalGameScore.ToString();
     }
@@ -98,14 +98,14 @@ public class MenuManager : MonoBehaviour {
         
     }
     public void OnSettingsClick(){
-        settigsClicked = true;
+        settingsClicked = true;
         _menu.ReverseAll();
         _infoButton.Reverse();
         backButton.CallStart();
         _settings.CallAllAnims();
     }
     public void OnSettingsHomeClick(){
-        settigsClicked = false;
+        settingsClicked = false;
         _settings.ReverseAll();
         _menu.CallAllAnims();
         _infoButton.CallStart();
@@ -136,7 +136,7 @@ public class MenuManager : MonoBehaviour {
         }else if(storeClicked){
             // A store opened over settings returns to settings, so the main menu is not brought
             // back.
-            if(!settigsClicked){
+            if(!settingsClicked){
                 _menu.CallAllAnims();
                 _infoButton.CallStart();
                 backButton.Reverse();
@@ -145,7 +145,7 @@ public class MenuManager : MonoBehaviour {
             store.ReverseAll();   
             SwipeScript.canControl = false;
         }else{
-            settigsClicked = false;
+            settingsClicked = false;
             _settings.ReverseAll();
             _menu.CallAllAnims();
             _infoButton.CallStart();

@@ -62,7 +62,7 @@ public class CameraFollow : MonoBehaviour {
 				// The two-second Invoke switches goFar off, so the camera settles low first and
 				// then rises.
 				if (firstTime) {
-					Invoke ("After", 2);
+					Invoke ("ComeClose", 2);
 					firstTime = false;
 				}
 				float yAngle = Mathf.SmoothDampAngle (transform.eulerAngles.y, target.eulerAngles.y, ref yVelocity, smooth);
@@ -81,7 +81,7 @@ public class CameraFollow : MonoBehaviour {
 	}
 
 
-	void After()
+	void ComeClose()
 	{
 		goFar = false;
 	}

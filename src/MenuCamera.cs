@@ -14,8 +14,8 @@ public class MenuCamera : MonoBehaviour
 	Vector3 initialPos = Vector3.zero;
 	float response= 2;
 	 
-    float time1;
-    float time2;
+    float tapStartTime;
+    float tapEndTime;
     bool isTap;
     public float speed;
 
@@ -36,9 +36,9 @@ public class MenuCamera : MonoBehaviour
     {
         touchLeftLimit = 0;
         touchRightLimit = Screen.width ;
-        Invoke("After",2);		
+        Invoke("StartOrbit",2);		
 	}
-    void After(){
+    void StartOrbit(){
         _rotateAround = true;
     }
     void MoveTheCamera(){
@@ -94,13 +94,13 @@ public class MenuCamera : MonoBehaviour
         }  
         if(Input.GetMouseButtonDown(0) && GarageUIController._garageUi.cameraEffectCanPlay == true && GarageClick.touched == true && SwipeScript.canControl == false){
             isTap = true;
-            time1 = Time.time;
+            tapStartTime = Time.time;
         }
         if(Input.GetMouseButtonUp(0) && isTap){
                 GarageClick.touched = false;
                 isTap = false;
-                time2 = Time.time;
-                if(time2 - time1 < 0.2f){
+                tapEndTime = Time.time;
+                if(tapEndTime - tapStartTime < 0.2f){
                 }                
         }
         if(isSingleTouchEnabled && GarageUIController._garageUi.cameraEffectCanPlay == true)
@@ -125,7 +125,7 @@ public class MenuCamera : MonoBehaviour
         yOffset1 *= .5f;
     }
     void LateUpdate(){
-        // The follow logic runs only during the first 2 s, until After enables orbiting.
+        // The follow logic runs only during the first 2 s, until StartOrbit enables orbiting.
         if(!_rotateAround){
             //	the new z(angle) is the result of a smooth tranition from the local z(angle) position to the target z(angle) transition
             float angle = Mathf.SmoothDampAngle(transform.localEulerAngles.z, target.localEulerAngles.z, ref yVelocity, smooth);

@@ -11,30 +11,30 @@ public class Loading : MonoBehaviour {
     private bool loadGame;
     public GUITexture car;
     public GUITexture roadSkidMark;
-    float roadVal;
-    float tempVal;
-    Rect _new;
-    Rect _new1;
+    float skidMarkWidth;
+    float progress;
+    Rect skidMarkInset;
+    Rect carInset;
     bool moveCar;
-    public static float screenWidtForCar;
+    public static float screenWidthForCar;
 	// Use this for initialization
 	void Start () {
         Time.timeScale = 1;
-        screenWidtForCar = Screen.width;
+        screenWidthForCar = Screen.width;
         // The scene shows for at least 3 s. The car and skid-mark sizes are read after 0.1 s.
-        Invoke("After",3);
-        Invoke("After1",0.1f);
+        Invoke("AllowLoad",3);
+        Invoke("StartCar",0.1f);
         StartCoroutine("SetText","Loading");
 	}
-    void After(){
+    void AllowLoad(){
         loadGame = true;
     }
-    void After1(){
-        _new1 = car.pixelInset;
-        _new.width = 10;
-        roadVal = roadSkidMark.pixelInset.width;
-        _new = roadSkidMark.pixelInset;
-        roadSkidMark.pixelInset = _new;
+    void StartCar(){
+        carInset = car.pixelInset;
+        skidMarkInset.width = 10;
+        skidMarkWidth = roadSkidMark.pixelInset.width;
+        skidMarkInset = roadSkidMark.pixelInset;
+        roadSkidMark.pixelInset = skidMarkInset;
         moveCar = true;
         roadSkidMark.guiTexture.enabled = true;
     }
@@ -43,24 +43,23 @@ public class Loading : MonoBehaviour {
         
         if (levelname == null)
             levelname = "Menu";
-        if(tempVal < 1){
-            // tempVal goes from 0 to 1 over 2 s.
-            tempVal += Time.deltaTime/2; 
+        if(progress < 1){
+            // progress goes from 0 to 1 over 2 s.
+            progress += Time.deltaTime/2; 
         }else{
-            tempVal = 1;
+            progress = 1;
         }
         if (moveCar){   
             // The car travels up to two thirds of the screen width. For example, at width 900 x =
-            // 600 * tempVal, clamped to the range 50 to 600.
-            _new1.x = Mathf.Clamp((screenWidtForCar - screenWidtForCar / 3) * tempVal, 50, screenWidtForCar - screenWidtForCar / 3);
-            car.pixelInset = _new1;
-            // The skid mark grows with the car, to roadVal * tempVal.
-            _new.width = roadVal * (tempVal/100)*100;
-            roadSkidMark.pixelInset = _new;
+            // 600 * progress, clamped to the range 50 to 600.
+            carInset.x = Mathf.Clamp((screenWidthForCar - screenWidthForCar / 3) * progress, 50, screenWidthForCar - screenWidthForCar / 3);
+            car.pixelInset = carInset;
+            // The skid mark grows with the car, to skidMarkWidth * progress.
+            skidMarkInset.width = skidMarkWidth * (progress/100)*100;
+            roadSkidMark.pixelInset = skidMarkInset;
         }
         if(loadGame){
-            float temp = Application.GetStreamProgressForLevel(levelname);
-            if(temp == 1){
+            if(Application.GetStreamProgressForLevel(levelname) == 1){
                 Application.LoadLevel(levelname);
             }
             

@@ -37,7 +37,7 @@ public class MissionCompleteandFail : MonoBehaviour {
 	void Start () {
 
 	}
-	void ad()
+	void ShowAd()
 	{
 
 		DaldaLorAdsManager.Instance.ShowAd(GameState.LEVEL_FAIL);
@@ -45,18 +45,18 @@ public class MissionCompleteandFail : MonoBehaviour {
 	}
 	public void OnStart()
 	{
-		float dist;
-		float dist1;
+		float star2Score;
+		float star3Score;
 		// Star thresholds grow with the level, as MissionInfoPage shows them: level 2 needs 3000 for
 		// the second star and 5000 for the third.
-		dist = ((StaticVariables.selectedLevelNumber+1) * 1000);
-		dist1 = dist + 2000 ;
+		star2Score = ((StaticVariables.selectedLevelNumber+1) * 1000);
+		star3Score = star2Score + 2000 ;
 		if (GameManager._manager != null) 
 		{
 			if(missionComplete)
 			{
 				// The ad appears 1.5 seconds after the screen opens.
-				Invoke("ad",1.5f);
+				Invoke("ShowAd",1.5f);
 				// Completing the mission always earns the first star.
 				CheckStar(0);
 				// The total must be set before the counter animation and the money save read it.
@@ -69,14 +69,14 @@ public class MissionCompleteandFail : MonoBehaviour {
 				// The money total is saved after every mission, completed or failed.
 				PlayerPrefs.SetInt("TotalMoney",StaticVariables.totalGameScore);
 
-				if(GameManager._manager.totalScore >= dist)
+				if(GameManager._manager.totalScore >= star2Score)
 				{
 					stars[1].enabled = true;
 					CheckStar(1);
 				}
 				else
 				stars[1].enabled = false;
-				if(GameManager._manager.totalScore >= dist1)
+				if(GameManager._manager.totalScore >= star3Score)
 				{
 					stars[2].enabled = true;
 					CheckStar(2);

@@ -5,10 +5,10 @@ public class ad : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Shows the level-fail ad 0.7 seconds after this starts.
-		Invoke("adz",0.7f);
+		Invoke("ShowAd",0.7f);
 	}
 	
-	private void adz()
+	private void ShowAd()
 	{
 		DaldaLorAdsManager.Instance.ShowAd (GameState.LEVEL_FAIL);
 		DaldaLorAdsManager.Instance.HideGplus();

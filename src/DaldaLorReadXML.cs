@@ -267,7 +267,7 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 			MenuAdTexture = www.texture;
 			// Set only after a successful download, so a failed attempt may be retried.
 			isMenuAdShown = true;			
-			createObj ();
+			createMenuAd ();
 		} else {
 			// A failed image download skips the ad and goes straight to the next level.
 			StartCoroutine(LoadNextLevel(AdIDs.NextLevelLoadTime));
@@ -290,7 +290,7 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 	/// <summary>
 	/// Builds the full-screen menu ad from the MenuAd prefab unless one already exists.
 	/// </summary>
-	void createObj ()
+	void createMenuAd ()
 	{
 		if(FindObjectOfType<MenuAdButtonHandler>())
 			return;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// scores and parenting effects to the car.
 /// </summary>
 public class TriggerScriptForcar : MonoBehaviour {
-	private GameObject _obj1;
+	private GameObject _effect;
 	
 	void OnTriggerEnter(Collider _obj)
 	{
@@ -22,8 +22,8 @@ public class TriggerScriptForcar : MonoBehaviour {
 			break;
 		case "JumperParticle":	
 			_obj.collider.enabled=false;
-			_obj1=Instantiate(GameManager._manager._jumpParticle,transform.position + new Vector3(0,2,5),Quaternion.identity) as GameObject;
-			_obj1.transform.parent=transform;
+			_effect=Instantiate(GameManager._manager._jumpParticle,transform.position + new Vector3(0,2,5),Quaternion.identity) as GameObject;
+			_effect.transform.parent=transform;
 			break;						
 		case "BackSide":
 			if(StaticVariables.selectedThemeNumber==3)
@@ -31,8 +31,8 @@ public class TriggerScriptForcar : MonoBehaviour {
 				GameManager._manager.currentScore+=200;
 				GameManager._manager.boostScore+=200;
 			}
-			_obj1=Instantiate(GameManager._manager._hitParticle2,_obj.transform.position,Quaternion.identity) as GameObject;
-			_obj1.transform.parent=transform;
+			_effect=Instantiate(GameManager._manager._hitParticle2,_obj.transform.position,Quaternion.identity) as GameObject;
+			_effect.transform.parent=transform;
 			// The current speed is sent before the next line resets it to 100.
 			_obj.SendMessageUpwards("HitOnBackSide",GameManager._manager._carSpeed);
 			GameManager._manager._carSpeed=100;
@@ -57,13 +57,13 @@ public class TriggerScriptForcar : MonoBehaviour {
 			// A negative difference means the car is left of the hit object.
 			if((transform.position.x-_obj.transform.position.x)<0)
 			{
-				_obj1=Instantiate(GameManager._manager._hitParticle1,_obj.transform.position,Quaternion.identity) as GameObject;
+				_effect=Instantiate(GameManager._manager._hitParticle1,_obj.transform.position,Quaternion.identity) as GameObject;
 			}
 			else
 			{
-				_obj1=Instantiate(GameManager._manager._hitParticle2,_obj.transform.position,Quaternion.identity) as GameObject;
+				_effect=Instantiate(GameManager._manager._hitParticle2,_obj.transform.position,Quaternion.identity) as GameObject;
 			}
-			_obj1.transform.parent=transform;
+			_effect.transform.parent=transform;
 			_obj.SendMessageUpwards("HitOnSide",(transform.position.x-_obj.transform.position.x));
 			_obj.collider.enabled=false;
 			break;
@@ -76,8 +76,8 @@ public class TriggerScriptForcar : MonoBehaviour {
 			Destroy(_obj.gameObject);
 			CarController._carControl.boostValue+=100;
 			GameManager._manager.currentScore+=200;
-			_obj1=Instantiate(GameManager._manager._collectParticle,_obj.transform.position + new Vector3(0,2,0),Quaternion.identity) as GameObject;
-			_obj1.transform.parent=transform;
+			_effect=Instantiate(GameManager._manager._collectParticle,_obj.transform.position + new Vector3(0,2,0),Quaternion.identity) as GameObject;
+			_effect.transform.parent=transform;
 			GameManager._manager.boostScore+=200;
 			CarController._carControl.BoostToTheCar();
 			break;	

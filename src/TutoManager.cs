@@ -8,7 +8,7 @@ public class TutoManager : MonoBehaviour {
 	public static TutoManager _tutoManager;
 	private Vector3 pos;
 	private Vector3 scale;
-	private float extraVal;
+	private float hintDistance;
 	void OnEnable()
 	{
 		if(_tutoManager==null)
@@ -28,7 +28,7 @@ public class TutoManager : MonoBehaviour {
 		// Rest position and scale, read once; SetTutoOff puts the hand back to them.
 		pos=_handSymbol.transform.position;
 		scale=_handSymbol.transform.localScale;
-		extraVal=0.2f;
+		hintDistance=0.2f;
 	}
 	
 	public void SetTuto(TutoTypes _type)
@@ -38,15 +38,15 @@ public class TutoManager : MonoBehaviour {
 		if(_type==TutoTypes.forLeft)
 		{
 			// ignoretimescale keeps the hint moving while Tutorials slows time to 0.2 or stops it.
-			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("x",pos.x-extraVal,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
+			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("x",pos.x-hintDistance,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
 		}
 		if(_type==TutoTypes.forRight)
 		{
-			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("x",pos.x+extraVal,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
+			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("x",pos.x+hintDistance,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
 		}
 		if(_type==TutoTypes.forJumpUp)
 		{
-			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("y",pos.y+extraVal,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
+			iTween.MoveTo(_handSymbol.gameObject,iTween.Hash("y",pos.y+hintDistance,"easetype",iTween.EaseType.linear,"loopType",iTween.LoopType.loop,"time",1f,"ignoretimescale",true));
 		}
 		if(_type==TutoTypes.click)
 		{

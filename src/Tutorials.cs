@@ -31,12 +31,12 @@ public class Tutorials : MonoBehaviour {
 				CarController._carControl.tutoJumpisPlaying=true;
 			}
 			// Invoke follows scaled time, so at 0.2 this waits about one real second.
-			Invoke("After",0.2f);
+			Invoke("StopTime",0.2f);
 			Time.timeScale=0.2f;
 			TutoManager._tutoManager.SetTuto(_type);
 		}
 	}
-	private void After()
+	private void StopTime()
 	{
 		// Freeze only if the hint was not already dismissed.
 		if(TutoManager._tutoManager._handSymbol.guiTexture.enabled==true)

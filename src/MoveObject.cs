@@ -41,7 +41,7 @@ public class MoveObject : MonoBehaviour {
 			}
 			
 			this.transform.Translate(Vector3.forward * GameManager._manager._carSpeed * Time.deltaTime);
-			this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation,Quaternion.Euler(Vector3.zero),Time.deltaTime *10);
+			this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation,Quaternion.identity,Time.deltaTime *10);
 			// Pulls the car back toward the lane centre at x 0, faster at higher base speeds.
 			this.transform.localPosition = Vector3.Lerp(this.transform.localPosition,new Vector3(0,this.transform.localPosition.y,this.transform.localPosition.z),Time.deltaTime*speed);
 			// Undoes any scale changes from being reparented.

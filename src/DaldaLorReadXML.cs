@@ -51,37 +51,14 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		if (IsInternetAvailable ()) {
 			WWW www = new WWW (AdIDs.XML_Url);
 			yield return www;
-			// A body that is not XML, such as a login or error page, counts as a failed download.
-			string error = www.error;
 
-			if (error == null) {
-				xmlDoc = new XmlDocument ();
-				// A null resolver stops LoadXml from fetching any external DTD or entity named in
-				// the downloaded text.
-				xmlDoc.XmlResolver = null;
-				try {
-					xmlDoc.LoadXml (www.text);
-				} catch (XmlException xEx) {
-					error = xEx.Message;
-				}
-			}
-			if (error != null) {
+			if (!LoadDownloadedXML (www)) {
 				// Only reached when the main URL returned an error or no XML; a connection that is
 				// reachable but failing falls through here before the local file.
 				www = new WWW (AdIDs.Backup_XML_Url);
 				yield return www;
-				error = www.error;
 
-				if (error == null) {
-					xmlDoc = new XmlDocument ();
-					xmlDoc.XmlResolver = null;
-					try {
-						xmlDoc.LoadXml (www.text);
-					} catch (XmlException xEx) {
-						error = xEx.Message;
-					}
-				}
-				if (error != null) {
+				if (!LoadDownloadedXML (www)) {
 					LoadLocalXML ();
 				}
 			}
@@ -92,6 +69,26 @@ public class DaldaLorReadXML : DaldaLorMoreGames {
 		// Runs on every path, so xmlDoc must hold a parsed config by now; if the local load also
 		// failed, the node lookups below throw.
 		readDataToVariables ();
+	}
+
+	/// <summary>
+	/// Parses a finished download into xmlDoc; false when it failed. A body that is not XML, such as
+	/// a login or error page, counts as a failed download.
+	/// </summary>
+	bool LoadDownloadedXML (WWW www)
+	{
+		if (www.error != null)
+			return false;
+		xmlDoc = new XmlDocument ();
+		// A null resolver stops LoadXml from fetching any external DTD or entity named in the
+		// downloaded text.
+		xmlDoc.XmlResolver = null;
+		try {
+			xmlDoc.LoadXml (www.text);
+		} catch (XmlException) {
+			return false;
+		}
+		return true;
 	}
 
 	/// <summary>
